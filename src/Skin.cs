@@ -96,7 +96,7 @@ namespace ViStartSkinManager
 						foreach(string resourcesfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\"+ _infoReader.ResourcesBase + "\\resources", "*.png"))
 						{
 							FileInfo intelRes = new System.IO.FileInfo(resourcesfile);
-							string tempFileName = skinFolder + "\\resources\\" + intelRes.Name;
+							string tempFileName = Path.Combine(skinFolder + "\\resources", intelRes.Name);
 							// The base file is skipped when the skin has its own image with the
 							// same name, so the skin's own image wins. Because both sides are
 							// lowercased, names differing only in case count as the same.
@@ -113,7 +113,7 @@ namespace ViStartSkinManager
 							foreach(string resourcesfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\ViStart Beta 6\\resources\\", "*.png"))
 							{
 								FileInfo intelRes = new System.IO.FileInfo(resourcesfile);
-								string tempFileName = skinFolder + "\\resources\\" + intelRes.Name;
+								string tempFileName = Path.Combine(skinFolder + "\\resources", intelRes.Name);
 								if (!_resources.Contains(tempFileName.ToLower()))
 								{
 									_resources.Add(resourcesfile.ToLower());
@@ -170,7 +170,7 @@ namespace ViStartSkinManager
 						foreach(string rolloverfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\"+ _infoReader.RolloverBase + "\\rollover", "*.png"))
 						{
 							FileInfo intelRes = new System.IO.FileInfo(rolloverfile);
-							string tempFileName = skinFolder + "\\rollover\\" + intelRes.Name;
+							string tempFileName = Path.Combine(skinFolder + "\\rollover", intelRes.Name);
 							if (!_rollover.Contains(tempFileName.ToLower()))
 							{
 								_rollover.Add(rolloverfile.ToLower());
@@ -184,7 +184,7 @@ namespace ViStartSkinManager
 							foreach(string rolloverfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\ViStart Beta 6\\rollover\\", "*.png"))
 							{
 								FileInfo intelRes = new System.IO.FileInfo(rolloverfile);
-								string tempFileName = skinFolder + "\\rollover\\" + intelRes.Name;
+								string tempFileName = Path.Combine(skinFolder + "\\rollover", intelRes.Name);
 								if (!_rollover.Contains(tempFileName.ToLower()))
 								{
 									_rollover.Add(rolloverfile.ToLower());

@@ -124,6 +124,23 @@ namespace ViStartSkinManager.Tests
 		}
 
 		[Fact]
+		public void OwnImageWinsOverTheBaseImageOfTheSameName()
+		{
+			Make("Blue", "resources", "Start.png");
+			Make("Blue", "rollover", "Start.png");
+			WriteInfo("Blue", "<resourcesbase>Base</resourcesbase><rolloverbase>Base</rolloverbase>");
+			Make("Base", "resources", "start.png", "menu.png");
+			Make("Base", "rollover", "start.png", "menu.png");
+
+			Skin skin = new Skin("Blue");
+
+			Assert.Equal(2, skin.Resources.Count);
+			Assert.Equal(Stored("Blue", "resources", "start.png"), skin.GetPath("start.png", "resources"));
+			Assert.Equal(2, skin.Rollover.Count);
+			Assert.Equal(Stored("Blue", "rollover", "start.png"), skin.GetPath("start.png", "rollover"));
+		}
+
+		[Fact]
 		public void GetPathGivesEmptyForUnknownNamesAndFolders()
 		{
 			Make("Blue", "resources", Numbered(8));
