@@ -60,7 +60,6 @@ namespace ViStartSkinManager.Tests
 		public void InfoComesFromInfoXmlOrDefaults()
 		{
 			WriteInfo("Blue", "<author>Ann</author><description>Calm blue</description>");
-			Make("Plain", "resources", "a.png");
 
 			Assert.Equal("Ann", new Skin("Blue").Author);
 			Assert.Equal("Calm blue", new Skin("Blue").Description);
