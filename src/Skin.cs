@@ -62,7 +62,7 @@ namespace ViStartSkinManager
 		}
 
 		/// <summary>
-		/// If info.xml names no base and the default skin folder is absent, this returns early;
+		/// If info.xml names no installed base and the default skin folder is absent, this returns early;
 		/// returning during the resources step leaves Rollover empty too.
 		/// </summary>
 		public Skin(string skinname)
@@ -91,7 +91,7 @@ namespace ViStartSkinManager
 				// Fewer than 8 images counts as incomplete, so gaps are filled from a base skin.
 				if (_resources.Count < 8)
 				{
-					if (_infoReader != null && _infoReader.ResourcesBase != "")
+					if (_infoReader != null && _infoReader.ResourcesBase != "" && Directory.Exists(Application.StartupPath + "\\Skins\\"+ _infoReader.ResourcesBase + "\\resources"))
 					{
 						foreach(string resourcesfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\"+ _infoReader.ResourcesBase + "\\resources", "*.png"))
 						{
@@ -132,7 +132,7 @@ namespace ViStartSkinManager
 			{
 				// With no resources folder, every image comes from the base, so no duplicate check
 				// is needed.
-				if (_infoReader != null && _infoReader.ResourcesBase != "")
+				if (_infoReader != null && _infoReader.ResourcesBase != "" && Directory.Exists(Application.StartupPath + "\\Skins\\"+ _infoReader.ResourcesBase + "\\resources"))
 				{
 					foreach(string resourcesfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\"+ _infoReader.ResourcesBase + "\\resources", "*.png"))
 					{
@@ -165,7 +165,7 @@ namespace ViStartSkinManager
 				// Hover images use a threshold of 15 rather than 8.
 				if (_rollover.Count < 15)
 				{
-					if (_infoReader != null && _infoReader.RolloverBase != "")
+					if (_infoReader != null && _infoReader.RolloverBase != "" && Directory.Exists(Application.StartupPath + "\\Skins\\"+ _infoReader.RolloverBase + "\\rollover"))
 					{
 						foreach(string rolloverfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\"+ _infoReader.RolloverBase + "\\rollover", "*.png"))
 						{
@@ -200,7 +200,7 @@ namespace ViStartSkinManager
 			}
 			else
 			{
-				if (_infoReader != null && _infoReader.RolloverBase != "")
+				if (_infoReader != null && _infoReader.RolloverBase != "" && Directory.Exists(Application.StartupPath + "\\Skins\\"+ _infoReader.RolloverBase + "\\rollover"))
 				{
 					foreach(string rolloverfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\"+ _infoReader.RolloverBase + "\\rollover", "*.png"))
 					{
@@ -225,7 +225,7 @@ namespace ViStartSkinManager
 		}
 
 		/// <summary>
-		/// Returns the first stored path ending in filename, or an empty string if nothing matches
+		/// Returns the first stored path whose file is filename, or an empty string if nothing matches
 		/// or folder is neither "resources" nor "rollover". Stored paths are lowercased, so
 		/// filename must be lowercase to match. The skin's own files were added before base files,
 		/// so they are found first.
@@ -237,7 +237,7 @@ namespace ViStartSkinManager
 			{
 				foreach(string file in _resources)
 				{
-					if (file.ToLower().EndsWith(filename))
+					if (file.ToLower().EndsWith(Path.DirectorySeparatorChar + filename))
 					{
 						path = file;
 						break;
@@ -248,7 +248,7 @@ namespace ViStartSkinManager
 			{
 				foreach(string file in _rollover)
 				{
-					if (file.ToLower().EndsWith(filename))
+					if (file.ToLower().EndsWith(Path.DirectorySeparatorChar + filename))
 					{
 						path = file;
 						break;

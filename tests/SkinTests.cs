@@ -98,16 +98,25 @@ namespace ViStartSkinManager.Tests
 		}
 
 		[Fact]
-		public void WithoutFoldersOrBasesImagesComeFromTheDefaultSkin()
+		public void WithoutFoldersOrInstalledBasesImagesComeFromTheDefaultSkin()
 		{
 			WriteInfo("Blue", "<author>Ann</author>");
+			WriteInfo("Red", "<resourcesbase>Gone</resourcesbase><rolloverbase>Gone</rolloverbase>");
+			Make("Green", "resources", "a.png");
+			Make("Green", "rollover", "a.png");
+			WriteInfo("Green", "<resourcesbase>Gone</resourcesbase><rolloverbase>Gone</rolloverbase>");
 			Make("ViStart Beta 6", "resources", Numbered(3));
 			Make("ViStart Beta 6", "rollover", Numbered(2));
 
-			Skin skin = new Skin("Blue");
+			foreach (string name in new string[] { "Blue", "Red" })
+			{
+				Skin skin = new Skin(name);
 
-			Assert.Equal(3, skin.Resources.Count);
-			Assert.Equal(2, skin.Rollover.Count);
+				Assert.Equal(3, skin.Resources.Count);
+				Assert.Equal(2, skin.Rollover.Count);
+			}
+			Assert.Equal(4, new Skin("Green").Resources.Count);
+			Assert.Equal(3, new Skin("Green").Rollover.Count);
 		}
 
 		[Fact]
