@@ -95,8 +95,8 @@ namespace ViStartSkinManager
 					{
 						foreach(string resourcesfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\"+ _infoReader.ResourcesBase + "\\resources", "*.png"))
 						{
-							FileInfo intelRes = new System.IO.FileInfo(resourcesfile);
-							string tempFileName = Path.Combine(skinFolder + "\\resources", intelRes.Name);
+							FileInfo baseFile = new FileInfo(resourcesfile);
+							string tempFileName = Path.Combine(skinFolder + "\\resources", baseFile.Name);
 							// The base file is skipped when the skin has its own image with the
 							// same name, so the skin's own image wins. Because both sides are
 							// lowercased, names differing only in case count as the same.
@@ -112,8 +112,8 @@ namespace ViStartSkinManager
 						{
 							foreach(string resourcesfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\ViStart Beta 6\\resources\\", "*.png"))
 							{
-								FileInfo intelRes = new System.IO.FileInfo(resourcesfile);
-								string tempFileName = Path.Combine(skinFolder + "\\resources", intelRes.Name);
+								FileInfo baseFile = new FileInfo(resourcesfile);
+								string tempFileName = Path.Combine(skinFolder + "\\resources", baseFile.Name);
 								if (!_resources.Contains(tempFileName.ToLower()))
 								{
 									_resources.Add(resourcesfile.ToLower());
@@ -169,8 +169,8 @@ namespace ViStartSkinManager
 					{
 						foreach(string rolloverfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\"+ _infoReader.RolloverBase + "\\rollover", "*.png"))
 						{
-							FileInfo intelRes = new System.IO.FileInfo(rolloverfile);
-							string tempFileName = Path.Combine(skinFolder + "\\rollover", intelRes.Name);
+							FileInfo baseFile = new FileInfo(rolloverfile);
+							string tempFileName = Path.Combine(skinFolder + "\\rollover", baseFile.Name);
 							if (!_rollover.Contains(tempFileName.ToLower()))
 							{
 								_rollover.Add(rolloverfile.ToLower());
@@ -183,8 +183,8 @@ namespace ViStartSkinManager
 						{
 							foreach(string rolloverfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\ViStart Beta 6\\rollover\\", "*.png"))
 							{
-								FileInfo intelRes = new System.IO.FileInfo(rolloverfile);
-								string tempFileName = Path.Combine(skinFolder + "\\rollover", intelRes.Name);
+								FileInfo baseFile = new FileInfo(rolloverfile);
+								string tempFileName = Path.Combine(skinFolder + "\\rollover", baseFile.Name);
 								if (!_rollover.Contains(tempFileName.ToLower()))
 								{
 									_rollover.Add(rolloverfile.ToLower());
