@@ -96,11 +96,10 @@ namespace ViStartSkinManager
 						foreach(string resourcesfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\"+ _infoReader.ResourcesBase + "\\resources", "*.png"))
 						{
 							FileInfo baseFile = new FileInfo(resourcesfile);
-							string tempFileName = Path.Combine(skinFolder + "\\resources", baseFile.Name);
 							// The base file is skipped when the skin has its own image with the
 							// same name, so the skin's own image wins. Because both sides are
 							// lowercased, names differing only in case count as the same.
-							if (!_resources.Contains(tempFileName.ToLower()))
+							if (!_resources.Contains(Path.Combine(skinFolder + "\\resources", baseFile.Name).ToLower()))
 							{
 								_resources.Add(resourcesfile.ToLower());
 							}
@@ -113,8 +112,7 @@ namespace ViStartSkinManager
 							foreach(string resourcesfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\ViStart Beta 6\\resources\\", "*.png"))
 							{
 								FileInfo baseFile = new FileInfo(resourcesfile);
-								string tempFileName = Path.Combine(skinFolder + "\\resources", baseFile.Name);
-								if (!_resources.Contains(tempFileName.ToLower()))
+								if (!_resources.Contains(Path.Combine(skinFolder + "\\resources", baseFile.Name).ToLower()))
 								{
 									_resources.Add(resourcesfile.ToLower());
 								}
@@ -170,8 +168,7 @@ namespace ViStartSkinManager
 						foreach(string rolloverfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\"+ _infoReader.RolloverBase + "\\rollover", "*.png"))
 						{
 							FileInfo baseFile = new FileInfo(rolloverfile);
-							string tempFileName = Path.Combine(skinFolder + "\\rollover", baseFile.Name);
-							if (!_rollover.Contains(tempFileName.ToLower()))
+							if (!_rollover.Contains(Path.Combine(skinFolder + "\\rollover", baseFile.Name).ToLower()))
 							{
 								_rollover.Add(rolloverfile.ToLower());
 							}
@@ -184,8 +181,7 @@ namespace ViStartSkinManager
 							foreach(string rolloverfile in Directory.GetFiles(Application.StartupPath + "\\Skins\\ViStart Beta 6\\rollover\\", "*.png"))
 							{
 								FileInfo baseFile = new FileInfo(rolloverfile);
-								string tempFileName = Path.Combine(skinFolder + "\\rollover", baseFile.Name);
-								if (!_rollover.Contains(tempFileName.ToLower()))
+								if (!_rollover.Contains(Path.Combine(skinFolder + "\\rollover", baseFile.Name).ToLower()))
 								{
 									_rollover.Add(rolloverfile.ToLower());
 								}
